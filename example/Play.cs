@@ -16,6 +16,7 @@ public static class Play
         if (SceneManager.sceneCountInBuildSettings == 0)
         {
             Engine.AddScene("Menu", Scenes.Menu);
+            Engine.AddScene("Game", Scenes.Game);
         }
         Engine.SetSaves(saves);
         Application.platform = RuntimePlatform.Android;
@@ -92,13 +93,17 @@ public static class Play
         {
             parts.Add($"sprite {sprite.sprite?.name} colour {sprite.color}");
         }
+        if (t.GetComponent<ParticleSystem>() is ParticleSystem particles && particles.isPlaying)
+        {
+            parts.Add("particles");
+        }
         if (t.GetComponent<Button>() is Button button)
         {
             parts.Add(button.interactable ? "button" : "button (can't be tapped)");
         }
         if (t.GetComponent<Animator>() is Animator animator && (animator.trueBools.Any() || animator.lastTrigger != null))
         {
-            parts.Add($"animator {string.Join(" ", animator.trueBools)} {animator.lastTrigger}".TrimEnd());
+            parts.Add(string.Join(" ", animator.trueBools.Prepend("animator").Append(animator.lastTrigger)).TrimEnd());
         }
         if (parts.Count > 0)
         {

@@ -22,7 +22,7 @@ public static partial class Scenes
 
     static T Add<T>(GameObject go) where T : Component => go.AddComponent<T>();
 
-    static Text Label(string name, GameObject parent, string text = "")
+    static Text Label(string name, GameObject parent = null, string text = "")
     {
         Text label = Add<Text>(Make(name, parent));
         label.text = text;

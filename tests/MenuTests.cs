@@ -14,9 +14,11 @@ public class MenuTests : Scene
         Assert.False(ship.m_title.enabled);
         Assert.True(ship.m_lock.enabled);
         Assert.Equal("Level2 can't be tapped", Play.Click("Level2"));
-        Tap("UnlockAll", "Level3");
-        Assert.Equal("Onshore Oil Rig", Get<Level>("Level3").m_title.text);
+        Tap("UnlockAll");
+        Assert.True(Get<Level>("Level3").m_title.enabled);
+        Tap("Level3");
         Assert.Equal(2, Globals.CurrentLevel);
+        Assert.Equal("Game", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 
     [Fact]
