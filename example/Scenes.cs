@@ -135,7 +135,6 @@ public static partial class Scenes
         sound.onClick.AddListener(soundMute.ToggleMute);
         sound.onClick.AddListener(soundMute.PlayIfOn);
         MakeButton("ClearData", menu, clearData.ClearAllData);
-        MakeButton("FreeCoins", menu, () => coinCheat.FreeCoins(100));
         Text badge = Label("LabBadge", menu, "New fact unlocked");
         CheckUnlocked check = Add<CheckUnlocked>(menu);
         check.m_pref = "science0";
@@ -159,7 +158,7 @@ public static partial class Scenes
         MakeButton("UnlockAll", levels, levelSelect.UnlockAllLevels);
         ClickSound(MakeButton("Back", levels, Turn(levels, false), Turn(menu, true)));
 
-        Shop(shop, menu);
+        Shop(shop, menu, coinCheat);
 
         Text roll = Label("Roll", credits, "Credits: art, code, music and science by the game's makers.");
         AutoScroll scroll = Add<AutoScroll>(roll.gameObject);
@@ -188,7 +187,7 @@ public static partial class Scenes
         return toggle;
     }
 
-    static void Shop(GameObject shop, GameObject menu)
+    static void Shop(GameObject shop, GameObject menu, CoinCheat coinCheat)
     {
         ShopInventory inventory = Add<ShopInventory>(shop);
         string[] categories = { "Soot", "Shipping", "Forest Fires", "Gas Flaring", "Offshore Drilling" };
@@ -227,6 +226,7 @@ public static partial class Scenes
         inventory.m_itemSpacingY_1 = 100;
         inventory.m_itemSpacingY_2 = -100;
         Add<CurrencyCount>(Label("Coins", shop).gameObject);
+        MakeButton("FreeCoins", shop, () => coinCheat.FreeCoins(100));
         Text warning = Label("Warning", shop, "Not enough soot");
         Add<Animator>(warning.gameObject);
         Add<WarningText>(warning.gameObject);

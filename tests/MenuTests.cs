@@ -33,7 +33,7 @@ public class MenuTests : Scene
         Assert.True(Get<Animator>("Warning").GetBool("Faded"));
         Assert.Equal("Cost: 10", Get<ShopItem>("Item0").GetComponentInChildren<Text>().text);
 
-        Tap("Back", "FreeCoins", "Lab", "Next", "Next", "Next", "Next");
+        Tap("FreeCoins", "Next", "Next", "Next", "Next");
         Assert.Equal("Offshore Drilling", Text("Category"));
         Assert.Equal("5 of 5", Text("Page"));
         Assert.Null(Play.Find("Next"));
@@ -129,8 +129,10 @@ public class MenuTests : Scene
     [Fact]
     public void FreeCoinsPurchasesAndClearData()
     {
-        Tap("FreeCoins", "Lab");
+        Tap("Lab", "FreeCoins");
         Assert.Equal("100", Text("Coins"));
+        Tap("FreeCoins");
+        Assert.Equal("200", Text("Coins"));
         Tap("Item0", "Back");
         Assert.Equal(1, PlayerPrefs.GetInt("science0"));
         Assert.NotNull(Play.Find("LabBadge"));

@@ -26,7 +26,7 @@ public abstract class Scene : IDisposable
         Play.Start(saves);
     }
 
-    protected static void Tap(params string[] names) => Array.ForEach(names, n => Assert.StartsWith("tapped", Play.Click(n)));
+    protected static void Tap(params string[] names) => Array.ForEach(names, n => Assert.Equal("tapped " + n, Play.Click(n)));
 
     protected static string Text(string name) => Play.Find(name)?.GetComponent<Text>().text;
 
