@@ -44,6 +44,7 @@ public static partial class Scenes
         TypingSimulator typing = Add<TypingSimulator>(panel);
         typing.m_uiText = Label("Line", panel);
         typing.m_skipButton = MakeButton("Skip", panel, typing.Skip).gameObject;
+        typing.m_skipButton.SetActive(false);
         MakeButton("Tap", panel, typing.EndLine);
         (typing.m_delayTime, typing.m_newLineDelay, typing.m_delayRandomizer, typing.m_startDelay) = (0.03f, 0.3f, 0.01f, 0.5f);
         typing.m_text = lines;
@@ -74,12 +75,12 @@ public static partial class Scenes
 
         for (int i = 1; i <= 3; i++)
         {
-            Icecap cap = Body<Icecap>("Ice" + i, -3.6f + 1.8f * i, -4, 1.6f, 0.6f);
+            Icecap cap = Body<Icecap>("Ice" + i, -3.6f + 1.8f * i, -4, 1.4f, 0.6f);
             Art(cap.gameObject, "ice");
             (cap.m_sootMax, cap.m_maxHealth, cap.m_healthStep, cap.m_sootColoration) = (5, 100, 5, 0.1f);
-            cap.m_scientist = Destroyer(Body<ParticulateDestroyer>("Scientist", cap.transform.position.x, -3.4f, 1.6f, 0.4f, cap.gameObject, false), false, true, false).gameObject;
+            cap.m_scientist = Destroyer(Body<ParticulateDestroyer>("Scientist", cap.transform.position.x, -3.2f, 1.4f, 0.4f, cap.gameObject, false), false, true, false).gameObject;
             Art(cap.m_scientist, "scientist");
-            cap.m_solarPanel = Destroyer(Body<ParticulateDestroyer>("Panel", cap.transform.position.x, -3.4f, 1.6f, 0.4f, cap.gameObject, false), false, false, true).gameObject;
+            cap.m_solarPanel = Destroyer(Body<ParticulateDestroyer>("Panel", cap.transform.position.x, -3.2f, 1.4f, 0.4f, cap.gameObject, false), false, false, true).gameObject;
             Art(cap.m_solarPanel, "solar panel");
             GameObject vacuum = Make("Vacuum", cap.gameObject, false);
             Art(vacuum, "vacuum");
@@ -150,7 +151,7 @@ public static partial class Scenes
         manager.m_winScreen = win;
         manager.m_endingText1 = Typing("Ending1", new[] { "" }, Turn(win, true));
         manager.m_ending1 = manager.m_endingText1.gameObject;
-        manager.m_nextLevelButton = Label("Text", MakeButton("Next", win, manager.SetNextLevel).gameObject, "Next");
+        manager.m_nextLevelButton = Label("Text", MakeButton("Next", win, manager.SetNextLevel, Turn(win, false)).gameObject, "Next");
         manager.m_labButton = MakeButton("Lab", win, () => setShop.SetShopOpen(true), () => levelManager.EnterLevel("Menu")).gameObject;
         manager.m_menuButton = MakeButton("MenuButton", win, () => levelManager.EnterLevel("Menu")).gameObject;
         manager.m_loseScreen = Make("Lose", null, false);

@@ -14,6 +14,8 @@ public class GameTests : Scene
     public void LevelStartsWithPrologueGuideAndCountdown()
     {
         Tap("Play", "Level1");
+        Play.Wait(0.1f);
+        Assert.Equal("no button Skip on screen", Play.Click("Skip"));
         string prologue = ShowLine();
         Assert.Equal(Get<TypingSimulator>("Prologue").m_text[0], prologue);
         Play.Wait(0.4f);
@@ -168,7 +170,9 @@ public class GameTests : Scene
         Assert.Equal("Continue", Get<Button>("Next").GetComponentInChildren<Text>().text);
         Assert.Null(Play.Find("Lab"));
         Assert.Null(Play.Find("MenuButton"));
-        Tap("Next", "ToLab");
+        Tap("Next");
+        Assert.Equal("no button Next on screen", Play.Click("Next"));
+        Tap("ToLab");
         Play.Wait(0.1f);
         Assert.Equal("Soot", Text("Category"));
     }
@@ -194,9 +198,12 @@ public class GameTests : Scene
         new[] { "scientist", "solarpanel", "vacuum", "blizzard" }.ToList().ForEach(k => PlayerPrefs.SetInt(k, 1));
         Load(1);
         Drop(1, -1.8f);
+        Drop(1, -0.9f);
+        Drop(1, 0.9f);
         Play.Wait(0.5f);
         Begin();
         Icecap[] caps = Object.FindObjectsOfType<Icecap>();
+        Assert.Equal(Object.FindObjectsOfType<Soot>().Count(s => s.m_icecap), caps.Sum(c => c.m_sootCount));
         Tap("ScientistButton", "SolarPanelButton");
         Icecap scientist = caps.Single(c => c.m_hasScientist), panel = caps.Single(c => c.m_hasPanel);
         Assert.NotSame(scientist, panel);
@@ -206,7 +213,7 @@ public class GameTests : Scene
         Assert.Equal("ScientistButton can't be tapped", Play.Click("ScientistButton"));
 
         Tap("VacuumButton");
-        Assert.True(caps.All(c => c.m_hasVacuum && c.m_sootCount == 0));
+        Assert.True(caps.All(c => c.m_hasVacuum && c.m_sootCount == 0 && c.GetComponent<SpriteRenderer>().color.Equals(Color.white)));
         GameObject soot = Drop(1, -1.8f);
         Play.Wait(0.5f);
         Assert.True(soot == null);
@@ -234,16 +241,22 @@ public class GameTests : Scene
         Load(1);
         Begin();
         Guard(1);
+        Transform piece = Drop(1, 1, 0).transform;
         Tap("Pause");
         string time = Text("Time");
-        Transform piece = Object.FindObjectOfType<Particulate>().transform;
         float y = piece.position.y;
+        Vector3 catcher = Get<Transform>("Catcher").position;
+        Engine.Press((catcher.x / 2.8125f + 1) * 540, (catcher.y / 5 + 1) * 960);
+        Engine.Frame();
+        Engine.Move((1 / 2.8125f + 1) * 540, (y / 5 + 1) * 960);
         Play.Wait(2);
         Assert.Equal(time, Text("Time"));
-        Assert.Equal(y, piece.position.y);
+        Assert.True(piece != null && piece.position.y == y);
         Tap("Pause");
         Play.Wait(1.1f);
+        Engine.Release();
         Assert.NotEqual(time, Text("Time"));
+        Assert.True(piece == null);
     }
 
     [Fact]
