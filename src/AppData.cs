@@ -17,12 +17,14 @@ public class AppData : MonoBehaviour
     EarthGame m_earthGame;
 
     /// <summary>
-    /// Shared across every AppData; OpenAppPage relies on OnValidate having filled it.
+    /// Shared across every AppData; OnValidate fills it in the editor and OpenAppPage in a built game.
     /// </summary>
     public static ExternalLinks m_links;
 
     public void OpenAppPage () 
 	{
+        if (m_links == null)
+            m_links = FindObjectOfType<ExternalLinks>();
         m_links.OpenAppPage((int)m_game);
     }
 	

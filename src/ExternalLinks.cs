@@ -43,8 +43,8 @@ public class ExternalLinks : MonoBehaviour {
   }
 
   public void OpenAppPage(int game_) {
-    // This opens the Android link on every platform.
-    Application.OpenURL(m_apps[game_].m_android);
+    // iOS opens the App Store link; every other platform opens the Android link.
+    Application.OpenURL(Application.platform == RuntimePlatform.IPhonePlayer ? m_apps[game_].m_ios : m_apps[game_].m_android);
   }
 
   /// <summary>

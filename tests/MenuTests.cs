@@ -110,6 +110,10 @@ public class MenuTests : Scene
         ExternalLinks links = Object.FindObjectOfType<ExternalLinks>();
         Assert.Equal(new[] { "https://facebook.com/", "https://twitter.com/", "https://wikipedia.com/", links.m_apps[^1].m_android,
             links.m_apps[0].m_android, links.m_apps[6].m_android }, urls);
+        AppData.m_links = null;
+        Application.platform = RuntimePlatform.IPhonePlayer;
+        Tap("Natcap");
+        Assert.Equal(links.m_apps[5].m_ios, urls[^1]);
         Assert.Equal("EcoTrivia icon", Get<Image>("EcoTrivia").sprite.name);
     }
 
