@@ -23,9 +23,9 @@ public class Player : MonoBehaviour {
   void Awake() {
     m_renderer = GetComponent<SpriteRenderer>();
     m_startPosition = transform.position;
-    // This divides height by the value rather than taking a percentage. For example, 1080 / 20
-    // gives a floor 54 pixels above the screen bottom.
-    m_minY = Screen.height / m_minYPercentage;
+    // The floor is that percentage of the screen height. For example, 20 of 1920 gives a floor
+    // 384 pixels above the screen bottom.
+    m_minY = Screen.height * m_minYPercentage / 100;
     SetMove(false);
   }
 	

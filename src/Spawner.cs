@@ -11,6 +11,7 @@ public class Spawner : MonoBehaviour {
   public bool m_random;
 
   private float m_total;
+  private bool m_blizzard;
 
   [Range(0,1)]
   public float m_snowChance;
@@ -95,13 +96,16 @@ public class Spawner : MonoBehaviour {
   }
 
   public void Blizzard() {
-    StartCoroutine(TurnAllToSnow());
+    if (!m_blizzard)
+      StartCoroutine(TurnAllToSnow());
   }
 
   /// <summary>
-  /// Rates set during the blizzard are overwritten when the saved rates are restored.
+  /// Rates set during the blizzard are overwritten when the saved rates are restored. A blizzard
+  /// called while one runs is ignored, so the rates saved are never the blizzard's own.
   /// </summary>
   private IEnumerator TurnAllToSnow() {
+    m_blizzard = true;
     float tempSnow = m_snowChance;
     float tempSoot = m_sootChance;
     float tempSun = m_sunChance;
@@ -113,6 +117,7 @@ public class Spawner : MonoBehaviour {
     m_snowChance = tempSnow;
     m_sootChance = tempSoot;
     m_sunChance = tempSun;
+    m_blizzard = false;
   }
 
   public void SetTimeRange(float min_, float max_) {

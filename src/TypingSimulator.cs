@@ -45,11 +45,11 @@ public class TypingSimulator : MonoBehaviour {
   /// </summary>
   private IEnumerator Type() {
 
+    m_skipButton.SetActive(false);
     yield return new WaitForSeconds(m_startDelay);
 
     m_uiText.text = string.Empty;
     m_currentLine = string.Empty;
-    m_skipButton.SetActive(false);
     m_incomingText = m_text[m_index];
 
     for(int i = 0;i < m_incomingText.Length;i++) {
@@ -58,7 +58,7 @@ public class TypingSimulator : MonoBehaviour {
       // stops typing.
       if(m_skipLine) {
         m_skipLine = false;
-        m_uiText.text = m_text[m_index];
+        m_uiText.text = m_text[m_index].Replace("[", string.Empty).Replace("]", string.Empty);
         break;
       }
 

@@ -99,7 +99,7 @@ public class GameTests : Scene
         Assert.True(snow == null);
         Engine.Move(540, 0);
         Play.Wait(0.1f);
-        Assert.Equal((97f / 1920 * 2 - 1) * 5, catcher.position.y, 3);
+        Assert.Equal((385f / 1920 * 2 - 1) * 5, catcher.position.y, 3);
         Assert.True(stuck != null);
         Assert.Equal(1, Cap(2).m_sootCount);
     }
@@ -136,6 +136,7 @@ public class GameTests : Scene
         Assert.Equal($"YEAH!! You kept your cool!\nFinal albedo score: {manager.m_reflectedSunCount}/{manager.m_totalSunCount} = {share}", albedo);
         Play.Wait(0.4f);
         Tap("Skip");
+        Assert.Equal("no button Skip on screen", Play.Click("Skip"));
         string bonusLine = ShowLine();
         int bonus = (int)(20 * share);
         Assert.True(bonus > 0);
