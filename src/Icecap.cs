@@ -92,7 +92,7 @@ public class Icecap : MonoBehaviour {
     piece_.GetComponent<Soot>().m_icecap = this;
     m_soot.Add(piece_);
     // The count is capped at m_sootMax but the list keeps every piece, so darkening and sunlight
-    // damage stop growing at the cap.
+    // damage stop growing at the cap, and the count drops only once the list is back under it.
     if (m_sootCount < m_sootMax)
       m_sootCount++;
     ChangeColor();
@@ -100,7 +100,7 @@ public class Icecap : MonoBehaviour {
 
   public void RemoveSoot(Particulate piece_) {
     piece_.GetComponent<Soot>().m_icecap = null;
-    if (m_sootCount > 0)
+    if (m_sootCount > 0 && m_soot.Count <= m_sootMax)
       m_sootCount--;
     m_soot.Remove(piece_);
     ChangeColor();

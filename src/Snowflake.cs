@@ -41,10 +41,10 @@ public class Snowflake : Particulate
 		
 		m_timer -= Time.deltaTime;
 		
-		// Direction flips when the timer runs out or x leaves the range m_bounds.x to m_bounds.y.
-		// The timer is added to, not reset, so an overdue timer may need several flips before it
-		// is positive again.
-		if (m_timer <= 0 || transform.position.x < m_bounds.x || transform.position.x > m_bounds.y)
+		// Direction flips when the timer runs out or x is past m_bounds.x or m_bounds.y and still
+		// heading away. The timer is added to, not reset, so an overdue timer may need several
+		// flips before it is positive again.
+		if (m_timer <= 0 || (transform.position.x < m_bounds.x && !m_swayLeft) || (transform.position.x > m_bounds.y && m_swayLeft))
 		{
 			m_swayLeft = !m_swayLeft;
 			m_timer += Random.Range(0.0f, 1.5f);
