@@ -106,7 +106,7 @@ public class GameManager : MonoBehaviour
         m_spawners = FindObjectsOfType<Spawner>();
         foreach (Spawner spawner in m_spawners)
         {
-            spawner.SetRates(info.m_snowChance, info.m_sootChance, info.m_sunchance);
+            spawner.SetRates(info.m_snowChance, info.m_sootChance, info.m_sunChance);
         }
         m_levelTime = info.m_time;
         m_bonusTime = info.m_bonus;

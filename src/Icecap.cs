@@ -52,7 +52,7 @@ public class Icecap : MonoBehaviour {
           if(m_sootCount == 0)
             m_healthbar.Damage(-m_healthStep);
           else {
-            RemoveRandomSoot();
+            RemoveOldestSoot();
           }
           particle.Delete();
           break;
@@ -106,7 +106,7 @@ public class Icecap : MonoBehaviour {
     ChangeColor();
   }
 
-  private void RemoveRandomSoot() {
+  private void RemoveOldestSoot() {
     // Takes the first entry, which is the earliest soot added.
     Soot soot = m_soot[0].GetComponent<Soot>();
     soot.Delete();

@@ -29,7 +29,7 @@ public class LevelInformation
 {
     public float m_snowChance;
     public float m_sootChance;
-    public float m_sunchance;
+    public float m_sunChance;
     public int m_time;
     public float m_bonus;
     public int m_song;
@@ -40,7 +40,7 @@ public class LevelInformation
     {
         m_snowChance    = snowChance_;
         m_sootChance    = sootChance_;
-        m_sunchance     = sunChance_;
+        m_sunChance     = sunChance_;
         m_time          = time_;
         m_bonus         = bonus_;
         m_song          = song_;

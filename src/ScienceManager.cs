@@ -5,9 +5,9 @@ public class ScienceManager : MonoBehaviour
     /// <summary>
     /// The index is used as given; a value outside the array throws IndexOutOfRangeException.
     /// </summary>
-    public static ScienceFact ReturnScienceData(int level_)
+    public static ScienceFact ReturnScienceData(int index_)
     {
-        return m_facts[level_];
+        return m_facts[index_];
     }
 
     /// <summary>

@@ -8,7 +8,7 @@ public class Snowflake : Particulate
 	public Vector2 m_bounds;
 	public Sprite[] m_sprites;
 	
-	private bool m_swayLeft;
+	private bool m_swayRight;
 	private float m_timer;
 	
 	void Awake()
@@ -30,7 +30,7 @@ public class Snowflake : Particulate
 	{
 		base.Movement();
 		
-		if (m_swayLeft)
+		if (m_swayRight)
 		{
 			transform.position += Vector3.right * Time.deltaTime;
 		}
@@ -44,9 +44,9 @@ public class Snowflake : Particulate
 		// Direction flips when the timer runs out or x is past m_bounds.x or m_bounds.y and still
 		// heading away. The timer is added to, not reset, so an overdue timer may need several
 		// flips before it is positive again.
-		if (m_timer <= 0 || (transform.position.x < m_bounds.x && !m_swayLeft) || (transform.position.x > m_bounds.y && m_swayLeft))
+		if (m_timer <= 0 || (transform.position.x < m_bounds.x && !m_swayRight) || (transform.position.x > m_bounds.y && m_swayRight))
 		{
-			m_swayLeft = !m_swayLeft;
+			m_swayRight = !m_swayRight;
 			m_timer += Random.Range(0.0f, 1.5f);
 		}
 	}

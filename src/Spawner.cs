@@ -75,9 +75,9 @@ public class Spawner : MonoBehaviour {
           else if(result > m_snowChance + m_sootChance)
             spawned = 2;
 
-          GameObject snowflake = Instantiate(m_objects[spawned], this.transform.position + Vector3.right * Random.Range(m_XRange.x, m_XRange.y), Quaternion.identity);
+          GameObject piece = Instantiate(m_objects[spawned], this.transform.position + Vector3.right * Random.Range(m_XRange.x, m_XRange.y), Quaternion.identity);
           if(spawned == 0)
-            snowflake.GetComponent<Snowflake>().m_bounds = new Vector2(this.transform.position.x + m_XRange.x, this.transform.position.x + m_XRange.y);
+            piece.GetComponent<Snowflake>().m_bounds = new Vector2(this.transform.position.x + m_XRange.x, this.transform.position.x + m_XRange.y);
         }
       }
     }
