@@ -374,7 +374,7 @@ public class GameManager : MonoBehaviour
         // Reflected share rounded to two places: 3 of 4 gives 0.75. With no sunlight counted, it
         // stays 0.
         if (m_totalSunCount > 0)
-            m_albedoPercentage = (float)System.Math.Round((float)m_reflectedSunCount / (float)m_totalSunCount, 2);
+            m_albedoPercentage = (float)System.Math.Round((float)m_reflectedSunCount / m_totalSunCount, 2);
     }
 
     /// <summary>

@@ -24,8 +24,7 @@ public class HealthBar : MonoBehaviour {
   }
 
   private void UpdateHealthBar() {
-    float fillAmount = m_health / m_maxHealth;
-    m_healthBar.fillAmount = fillAmount;
+    m_healthBar.fillAmount = m_health / m_maxHealth;
   }
 
   /// <summary>

@@ -70,9 +70,9 @@ public class Icecap : MonoBehaviour {
         case PieceType.Sunlight:
           if (m_sootCount > 0) {
             GameManager.Instance.AddSun(false);
-            // Damage scales with soot, step * (1 + sootCount), truncated to int. For example, step
-            // 5 with 3 soot gives 20.
-            m_healthbar.Damage((int)(m_healthStep + m_healthStep * m_sootCount));
+            // Damage scales with soot, step * (1 + sootCount). For example, step 5 with 3 soot
+            // gives 20.
+            m_healthbar.Damage(m_healthStep + m_healthStep * m_sootCount);
             SoundManager.Instance.PlaySound(SoundManager.Instance.sizzle, true, 1);
             particle.Delete();
           } else {

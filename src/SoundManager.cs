@@ -152,9 +152,7 @@ public class SoundManager : MonoBehaviour
 
         // The slot is freed after 70% of the clip, so a new play can start while the tail is still
         // sounding. A 2 s clip frees its slot after 1.4 s.
-        float delay = sound.clip.length * 0.7f;
-
-        yield return new WaitForSeconds(delay);
+        yield return new WaitForSeconds(sound.clip.length * 0.7f);
 
         sound.simultaneousPlayCount--;
     }
