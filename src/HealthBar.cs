@@ -28,7 +28,7 @@ public class HealthBar : MonoBehaviour {
   }
 
   /// <summary>
-  /// Negative damage heals. Health is clamped to 0..100, and reaching 0 ends the game as a loss.
+  /// Negative damage heals. Health is clamped to 0..m_maxHealth, and reaching 0 ends the game as a loss.
   /// </summary>
   public void Damage(float damage_) {
     m_health -= damage_;
@@ -37,8 +37,8 @@ public class HealthBar : MonoBehaviour {
       m_flash = false;
       GameManager.Instance.EndGame(false);
     }
-    else if (m_health > 100) {
-      m_health = 100;
+    else if (m_health > m_maxHealth) {
+      m_health = m_maxHealth;
     }
 
     // The blink trigger fires only once, on crossing half health. m_flash stops each later hit

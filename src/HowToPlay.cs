@@ -46,8 +46,8 @@ public class HowToPlay : MonoBehaviour
 			// Keys are numbered from 1: the first page uses Globals.HowToPlayPref + "1".
 			m_images[i].m_howToPlayPref = Globals.HowToPlayPref + (i + 1);
 
-			// The first six pages are always unlocked.
-			if(i < 6)
+			// The first Globals.HowToPlayCount pages are always unlocked.
+			if(i < Globals.HowToPlayCount)
 			{
 				PlayerPrefs.SetInt(m_images[i].m_howToPlayPref, 1);
 			}
