@@ -4,10 +4,10 @@ using UnityEngine;
 /// Toggle mute for when the player hits the Mute button</summary>
 public class SoundMuteButton : MonoBehaviour 
 {
+	public ButtonSpriteToggle m_spriteToggle;
 	/// <summary>
 	/// Instance is never assigned in this class.
 	/// </summary>
-	public ButtonSpriteToggle m_spriteToggle;
 	public static SoundMuteButton Instance;
 	
 	/// <summary>
