@@ -28,7 +28,8 @@ public class HealthBar : MonoBehaviour {
   }
 
   /// <summary>
-  /// Negative damage heals. Health is clamped to 0..m_maxHealth, and reaching 0 ends the game as a loss.
+  /// Negative damage heals. Health is clamped to 0..m_maxHealth, and reaching 0 ends the game as
+  /// a loss.
   /// </summary>
   public void Damage(float damage_) {
     m_health -= damage_;
